@@ -10,6 +10,14 @@ namespace VellaVan
         {
         }
 
+        private static ThisAddIn _ThisAddIn;
+
+        private static Microsoft.Office.Tools.Outlook.Factory _factory;
+
+        private static ThisRibbonCollection _ThisRibbonCollection;
+
+        private static ThisFormRegionCollection _ThisFormRegionCollection;
+
         internal static ThisAddIn ThisAddIn
         {
             get

@@ -153,7 +153,7 @@ namespace VellaVan
         }
 
         //Can run query return no result
-        public static void SQLNonQuery(string strConnectionString, string strQuery)
+        public static void SQLNonQuery(string strConnectionString, string strQuery, SqlParameter[] parameters = null)
         {
             //Database open and close is under runsafe command to ensure that it always closes when finish or encounter error
             using (SqlConnection cn = new SqlConnection(strConnectionString))
@@ -161,6 +161,10 @@ namespace VellaVan
                 using (SqlCommand cm = new SqlCommand(strQuery, cn))
                 {
                     cm.CommandType = CommandType.Text;
+                    if (parameters != null)
+                    {
+                        cm.Parameters.AddRange(parameters);
+                    }
                     cn.Open();
                     cm.ExecuteNonQuery();
                     cn.Close();

@@ -12,13 +12,6 @@ namespace VellaVan
 {
     public partial class fOutlook : Form
     {
-        public enum SaveType
-        {
-            Email,
-            Appointment,
-            AttachDocument
-        }
-
         private void SaveEmail_Show()
         {
             if (enumSaveType == SaveType.Email)

@@ -9,7 +9,6 @@ using System.IO;
 using Microsoft.Office.Interop.Outlook;
 using VellaVan;
 using VellaVan.Models;
-using VellaVan.Ribbon;
 
 namespace VellaVan
 {
@@ -115,7 +114,7 @@ namespace VellaVan
                             }
                             cboSaveEmailChoice.Text = "With all Attachments";
 
-                            string strDefaultFileCode = GetDefaultFileCode(cboFileCode.Text, mailSelectedEmails[0].Subject, OutlookSMTPAdress.GetSenderSMTPAddress(mailSelectedEmails[0]));
+                            string strDefaultFileCode = GetDefaultFileCode(cboFileCode.Text, mailSelectedEmails[0].Subject, TypeLibrary.GetEmailSender(mailSelectedEmails[0]));
                             if (strDefaultFileCode != "")
                             {
                                 cboFileCode.Text = strDefaultFileCode;

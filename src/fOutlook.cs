@@ -31,7 +31,11 @@ namespace VellaVan
             Standard,
             EmailVersion,
             NewVersion,
-            OverwriteVersion
+            OverwriteVersion,
+            Email,
+            Appointment,
+            Task,
+            AttachDocument
         }
 
         public SaveType enumSaveType = SaveType.None;
@@ -508,6 +512,10 @@ namespace VellaVan
                 SavePreferences();
             }
 
+        }
+        private void UserPreferences_Show()
+        {
+            pnlUserPreference.Enabled = bUserLoggedIn;
         }
         #endregion
     }
