@@ -46,7 +46,13 @@ namespace Microsoft.Office.Interop.Outlook
             return new MailItem(this);
         }
 
-        internal void Display(MailItem mail) { inspector = new Inspector(mail); }
+        internal void Display(MailItem mail) { inspector = new Inspector(this, mail); }
+
+        internal void Close(Inspector closed)
+        {
+            if (inspector == closed)
+                inspector = null;
+        }
 
         internal void Send(MailItem mail)
         {
@@ -54,6 +60,7 @@ namespace Microsoft.Office.Interop.Outlook
             ItemSend?.Invoke(mail, ref bCancel);
             if (bCancel)
                 return;
+            mail.ReceivedTime = DateTime.Now;
             mail.Move(nsMAPI.GetDefaultFolder(OlDefaultFolders.olFolderSentMail));
             if (inspector != null && inspector.CurrentItem == mail)
                 inspector = null;
@@ -126,9 +133,17 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class Inspector
     {
-        internal Inspector(object item) { CurrentItem = item; }
+        private readonly Application app;
+
+        internal Inspector(Application app, object item)
+        {
+            this.app = app;
+            CurrentItem = item;
+        }
 
         public object CurrentItem { get; }
+
+        public void Close(object SaveMode = null) { app.Close(this); }
     }
 
     public class PropertyAccessor
@@ -284,6 +299,7 @@ namespace Microsoft.Office.Interop.Outlook
             this.app = app;
             UserProperties = new UserProperties(this);
             CreationTime = DateTime.Now;
+            ReceivedTime = new DateTime(4501, 1, 1);   // Outlook's "none" until the mail is received or sent
             Importance = OlImportance.olImportanceNormal;
             SenderEmailType = "SMTP";
         }
