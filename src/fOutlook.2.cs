@@ -444,7 +444,7 @@ namespace VellaVan
                 SavePreferences();
             }
         }
-        private bool GetStoredUserLogin()
+        internal bool GetStoredUserLogin()
         {
             if (File.Exists(this.strUserXMLPath))
             {

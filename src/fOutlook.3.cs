@@ -47,17 +47,22 @@ namespace VellaVan
                         if (enumSaveType == SaveType.Email)
                         {
 
-                            lblBulkSaveHeading.Text = $"Bulk Save Emails - Viewing Email 1 of {mailSelectedEmails.GetLength(0)}";
+                            lblBulkSaveHeading.Text = $"Bulk Save Emails - Viewing Email {intSelectedEmail + 1} of {mailSelectedEmails.GetLength(0)}";
                             if (mailSelectedEmails.GetLength(0) == 1)
                             {
                                 btnPreviousEmail.Enabled = false;
                                 btnBulkSave.Enabled = false;
                                 btnNextEmail.Enabled = false;
                             }
+                            else
+                            {
+                                btnPreviousEmail.Enabled = intSelectedEmail > 0;
+                                btnNextEmail.Enabled = intSelectedEmail < mailSelectedEmails.GetLength(0) - 1;
+                            }
 
                             try
                             {
-                                lblSubject.Text = mailSelectedEmails[0].Subject;
+                                lblSubject.Text = mailSelectedEmails[intSelectedEmail].Subject;
                             }
                             catch
                             {
@@ -66,13 +71,13 @@ namespace VellaVan
 
                             try
                             {
-                                lblSender.Text = mailSelectedEmails[0].SenderName;
+                                lblSender.Text = mailSelectedEmails[intSelectedEmail].SenderName;
                             }
                             catch                            {
                                 lblSender.Text = "";
                             }
                             int intEmailAttachmentCount = 0;
-                            intEmailAttachmentCount = Email.Get_Email_Attachment_Count(mailSelectedEmails[0]);
+                            intEmailAttachmentCount = Email.Get_Email_Attachment_Count(mailSelectedEmails[intSelectedEmail]);
                             lblAttachments.Text = $"{intEmailAttachmentCount} Attachments";
                             lblSelectBulkAttachment.Text = $"{intEmailAttachmentCount} Attachment(s) selected";
                             cboSaveEmailChoice.Items.Clear();
@@ -84,12 +89,12 @@ namespace VellaVan
                             }
                             int intAttachmentCounter = 1;
                             listBulkAttachments.Clear();
-                            for (int i = 1; i <= mailSelectedEmails[0].Attachments.Count; i++)
+                            for (int i = 1; i <= mailSelectedEmails[intSelectedEmail].Attachments.Count; i++)
                             {
                                 bool bShowAttachment = true;
                                 try
                                 {
-                                    dynamic at = mailSelectedEmails[0].Attachments[i].PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x37140003");
+                                    dynamic at = mailSelectedEmails[intSelectedEmail].Attachments[i].PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x37140003");
                                     if (at != 0)
                                     {
                                         bShowAttachment = false;
@@ -103,8 +108,8 @@ namespace VellaVan
                                 {
                                     try
                                     {
-                                        cboSaveEmailChoice.Items.Add($"Attachment: {mailSelectedEmails[0].Attachments[i].FileName}");
-                                        listBulkAttachments.Add(new Models.BulkAttachment(intAttachmentCounter, mailSelectedEmails[0].Attachments[i].FileName, 1, i));
+                                        cboSaveEmailChoice.Items.Add($"Attachment: {mailSelectedEmails[intSelectedEmail].Attachments[i].FileName}");
+                                        listBulkAttachments.Add(new Models.BulkAttachment(intAttachmentCounter, mailSelectedEmails[intSelectedEmail].Attachments[i].FileName, 1, i));
                                         intAttachmentCounter++;
                                     }
                                     catch
@@ -114,7 +119,7 @@ namespace VellaVan
                             }
                             cboSaveEmailChoice.Text = "With all Attachments";
 
-                            string strDefaultFileCode = GetDefaultFileCode(cboFileCode.Text, mailSelectedEmails[0].Subject, TypeLibrary.GetEmailSender(mailSelectedEmails[0]));
+                            string strDefaultFileCode = GetDefaultFileCode(cboFileCode.Text, mailSelectedEmails[intSelectedEmail].Subject, TypeLibrary.GetEmailSender(mailSelectedEmails[intSelectedEmail]));
                             if (strDefaultFileCode != "")
                             {
                                 cboFileCode.Text = strDefaultFileCode;
@@ -173,6 +178,7 @@ namespace VellaVan
 
                             #region Check If Saved
 
+                            DuplicateEmails.Clear();
                             foreach (MailItem email in mailSelectedEmails)
                             {
                                 if (chkAlreadySaved.Checked == true)
@@ -630,6 +636,63 @@ namespace VellaVan
                 btnSaveEmail.Enabled = false;
                 #endregion
 
+            }
+        }
+
+        private void btnPreviousEmail_Click(object sender, EventArgs e)
+        {
+            intSelectedEmail--;
+            SetActiveTab(2, true, "");
+        }
+
+        private void btnNextEmail_Click(object sender, EventArgs e)
+        {
+            intSelectedEmail++;
+            SetActiveTab(2, true, "");
+        }
+
+        private void btnBulkSave_Click(object sender, EventArgs e)
+        {
+            string strCurrentFolderID = "";
+            try
+            {
+                strCurrentFolderID = treeSaveFolders.SelectedNode.Name;
+            }
+            catch
+            {
+
+            }
+            Email email = new Email()
+            {
+                appOutlook = appOutlook,
+                mailSelected_Email = mailSelectedEmails[intSelectedEmail],
+                mailBulkEmails = mailSelectedEmails,
+                strConnectionString = strConnectionString,
+                strFileCode = cboFileCode.Text,
+                strDocumentType = cboSaveDocumentType.Text,
+                strNodeID = strCurrentFolderID,
+                strUserCode = strUserCode,
+                strDatabase = cboDatabases.SelectedValue.ToString(),
+                strDocumentPath = strDocumentPath,
+                strCustomSaveName = edtCustomSaveName.Text,
+                strCustomSaveNamePrefix = cboCustomSaveNamePrefix.Text,
+                DradeVoCategory = chkDradeVoCategory.Checked,
+                HideUserProperties = chkHideProperties.Checked,
+                CheckIfSaved = bCheckIfSaved
+            };
+            string strValidation = email.Validate(false);
+            if (strValidation == "")
+            {
+                lblSaveComplete.Text = email.BulkSave();
+                lblSaveComplete.Visible = lblSaveComplete.Text != "";
+            }
+            else if (strValidation == "Invalid_File_Code")
+            {
+                cboFileCode.Focus();
+            }
+            else if (strValidation == "Invalid_Type")
+            {
+                cboSaveDocumentType.Focus();
             }
         }
 

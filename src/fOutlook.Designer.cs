@@ -622,6 +622,7 @@ namespace VellaVan
             this.btnPreviousEmail.Size = new System.Drawing.Size(40, 23);
             this.btnPreviousEmail.TabIndex = 1;
             this.btnPreviousEmail.Text = "<";
+            this.btnPreviousEmail.Click += new System.EventHandler(this.btnPreviousEmail_Click);
             // 
             // btnNextEmail
             // 
@@ -630,6 +631,7 @@ namespace VellaVan
             this.btnNextEmail.Size = new System.Drawing.Size(40, 23);
             this.btnNextEmail.TabIndex = 2;
             this.btnNextEmail.Text = ">";
+            this.btnNextEmail.Click += new System.EventHandler(this.btnNextEmail_Click);
             // 
             // btnBulkSave
             // 
@@ -638,6 +640,7 @@ namespace VellaVan
             this.btnBulkSave.Size = new System.Drawing.Size(120, 23);
             this.btnBulkSave.TabIndex = 3;
             this.btnBulkSave.Text = "Bulk Save Emails";
+            this.btnBulkSave.Click += new System.EventHandler(this.btnBulkSave_Click);
             // 
             // lblSubjectCaption
             // 
@@ -1097,6 +1100,7 @@ namespace VellaVan
             this.btnCheckForUpdate.Size = new System.Drawing.Size(150, 30);
             this.btnCheckForUpdate.TabIndex = 1;
             this.btnCheckForUpdate.Text = "Check for Update";
+            this.btnCheckForUpdate.Click += new System.EventHandler(this.btnCheckForUpdate_Click);
             // 
             // timerCloseCombo
             // 

@@ -93,6 +93,13 @@ namespace VellaVan
                 return chkAllPreviouslySaved.Checked;
             }
         }
+        public bool BSaveAllEmails
+        {
+            get
+            {
+                return cboSaveAllEmails.Text == "Yes";
+            }
+        }
         public bool BDradeVoCategory
         {
             get
@@ -487,6 +494,10 @@ namespace VellaVan
             {
                 System.Windows.Forms.MessageBox.Show("Unable to read Dradevo registry to get Server path." + Environment.NewLine + "Update not completed.");
             }
+        }
+        private void btnCheckForUpdate_Click(object sender, EventArgs e)
+        {
+            UpdateAddin();
         }
         private void Settings_Show()
         {

@@ -40,6 +40,7 @@ namespace VellaVan
             this.group1 = this.Factory.CreateRibbonGroup();
             this.btnSettings = this.Factory.CreateRibbonButton();
             this.btnSaveEmail = this.Factory.CreateRibbonButton();
+            this.btnAttachDocument = this.Factory.CreateRibbonButton();
             // 
             // tab1
             // 
@@ -51,6 +52,7 @@ namespace VellaVan
             // 
             this.group1.Items.Add(this.btnSettings);
             this.group1.Items.Add(this.btnSaveEmail);
+            this.group1.Items.Add(this.btnAttachDocument);
             this.group1.Label = "Documents";
             this.group1.Name = "group1";
             // 
@@ -66,6 +68,12 @@ namespace VellaVan
             this.btnSaveEmail.Name = "btnSaveEmail";
             this.btnSaveEmail.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.btnSaveEmail_Click);
             // 
+            // btnAttachDocument
+            // 
+            this.btnAttachDocument.Label = "Attach Document";
+            this.btnAttachDocument.Name = "btnAttachDocument";
+            this.btnAttachDocument.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.btnAttachDocument_Click);
+            // 
             // ribOutlook
             // 
             this.Name = "ribOutlook";
@@ -80,5 +88,6 @@ namespace VellaVan
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group1;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSettings;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSaveEmail;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAttachDocument;
     }
 }

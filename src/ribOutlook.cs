@@ -83,5 +83,24 @@ namespace VellaVan
             }
 
         }
+
+        private void btnAttachDocument_Click(object sender, RibbonControlEventArgs e)
+        {
+            Microsoft.Office.Interop.Outlook.Inspector oInspector = Globals.ThisAddIn.Application.ActiveInspector();
+
+            // Documents are attached to the email being written, in the active Inspector
+            if (oInspector != null && oInspector.CurrentItem is Microsoft.Office.Interop.Outlook.MailItem)
+            {
+                fOutlook frmAttachDocument = new fOutlook();
+                frmAttachDocument.enumSaveType = VellaVan.fOutlook.SaveType.AttachDocument;
+                frmAttachDocument.mailNewEmail = (Microsoft.Office.Interop.Outlook.MailItem)oInspector.CurrentItem;
+                frmAttachDocument.SetActiveTab(VellaVan.fOutlook.TAB_NAMES.SAVE_TAB, true, "");
+                frmAttachDocument.ShowDialog();
+            }
+            else
+            {
+                System.Windows.Forms.MessageBox.Show("Please open a new email to attach a document to.");
+            }
+        }
     }
 }
