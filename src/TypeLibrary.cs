@@ -251,6 +251,7 @@ namespace VellaVan
                 {
                     lngLookupOrder.Add(ReadINIFile(strINIPath, strDatabase + " LG_FILE", b.ToString() + "_Line"));
                 }
+                lngLookupOrder.RemoveAll(string.IsNullOrEmpty);
                 //If there is nothing being read from the INI then use below as default value
                 if (lngLookupOrder.Count == 0)
                 {
@@ -272,6 +273,7 @@ namespace VellaVan
                 {
                     lngLookupOrder.Add(ReadINIFile(strINIPath, strDatabase + " LG_CONTACT", d.ToString() + "_Line"));
                 }
+                lngLookupOrder.RemoveAll(string.IsNullOrEmpty);
                 if (lngLookupOrder.Count == 0)
                 {
                     lngLookupOrder.Add("Code");
