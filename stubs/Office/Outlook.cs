@@ -24,14 +24,9 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class Application : _Application
     {
-        private readonly NameSpace nsMAPI;
+        private readonly NameSpace nsMAPI = new NameSpace();
         private readonly Explorer explorer = new Explorer();
         private Inspector inspector;
-
-        public Application()
-        {
-            nsMAPI = new NameSpace(this);
-        }
 
         public event ApplicationEvents_11_ItemSendEventHandler ItemSend;
 
@@ -63,7 +58,7 @@ namespace Microsoft.Office.Interop.Outlook
             mail.ReceivedTime = DateTime.Now;
             mail.Move(nsMAPI.GetDefaultFolder(OlDefaultFolders.olFolderSentMail));
             if (inspector != null && inspector.CurrentItem == mail)
-                inspector = null;
+                Close(inspector);
         }
     }
 
@@ -71,12 +66,10 @@ namespace Microsoft.Office.Interop.Outlook
     {
         private readonly Dictionary<OlDefaultFolders, MAPIFolder> folders = new Dictionary<OlDefaultFolders, MAPIFolder>();
 
-        internal NameSpace(Application app)
+        internal NameSpace()
         {
-            folders[OlDefaultFolders.olFolderInbox] = new MAPIFolder("Inbox");
-            folders[OlDefaultFolders.olFolderCalendar] = new MAPIFolder("Calendar");
-            folders[OlDefaultFolders.olFolderSentMail] = new MAPIFolder("Sent Items");
-            folders[OlDefaultFolders.olFolderDeletedItems] = new MAPIFolder("Deleted Items");
+            foreach (OlDefaultFolders folder in Enum.GetValues(typeof(OlDefaultFolders)))
+                folders[folder] = new MAPIFolder();
         }
 
         public MAPIFolder GetDefaultFolder(OlDefaultFolders FolderType) { return folders[FolderType]; }
@@ -84,14 +77,7 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class MAPIFolder
     {
-        internal MAPIFolder(string name)
-        {
-            Name = name;
-            Items = new Items();
-        }
-
-        public string Name { get; }
-        public Items Items { get; }
+        public Items Items { get; } = new Items();
     }
 
     public class OneBasedList<T> : IEnumerable
@@ -184,10 +170,6 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class AddressEntry
     {
-        internal AddressEntry(string address) { Address = address; }
-
-        public string Address { get; }
-
         // Only Exchange entries answer these; the stand-in's addresses are all SMTP.
         public ExchangeUser GetExchangeUser() { return null; }
         public ExchangeDistributionList GetExchangeDistributionList() { return null; }
@@ -204,7 +186,7 @@ namespace Microsoft.Office.Interop.Outlook
         public string Name { get; }
         public string Address { get { return Name; } }
         public int Type { get; set; }
-        public AddressEntry AddressEntry { get { return new AddressEntry(Address); } }
+        public AddressEntry AddressEntry { get { return new AddressEntry(); } }
     }
 
     public class Recipients : OneBasedList<Recipient>
@@ -263,7 +245,6 @@ namespace Microsoft.Office.Interop.Outlook
         internal byte[] data;
 
         public string FileName { get; internal set; }
-        public string DisplayName { get; set; }
         public int Size { get { return data.Length; } }
         public PropertyAccessor PropertyAccessor { get; internal set; } = new PropertyAccessor();
 
@@ -278,12 +259,12 @@ namespace Microsoft.Office.Interop.Outlook
         {
             string strPath = Source.ToString();
             string strFileName = strPath.Split('/', '\\').Last();
-            return Add(strFileName, File.ReadAllBytes(strPath), (DisplayName ?? strFileName).ToString());
+            return Add(strFileName, File.ReadAllBytes(strPath));
         }
 
-        internal Attachment Add(string fileName, byte[] data, string displayName)
+        internal Attachment Add(string fileName, byte[] data)
         {
-            Attachment attachment = new Attachment { parent = this, data = data, FileName = fileName, DisplayName = displayName };
+            Attachment attachment = new Attachment { parent = this, data = data, FileName = fileName };
             list.Add(attachment);
             return attachment;
         }
@@ -311,7 +292,7 @@ namespace Microsoft.Office.Interop.Outlook
         public string SenderName { get; set; }
         public string SenderEmailAddress { get; set; }
         public string SenderEmailType { get; set; }
-        public AddressEntry Sender { get { return new AddressEntry(SenderEmailAddress); } }
+        public AddressEntry Sender { get { return new AddressEntry(); } }
         public Recipients Recipients { get; private set; } = new Recipients();
         public DateTime ReceivedTime { get; set; }
         public DateTime CreationTime { get; set; }
@@ -362,7 +343,7 @@ namespace Microsoft.Office.Interop.Outlook
                 copy.Recipients.Add(recipient.Name).Type = recipient.Type;
             copy.Attachments = new Attachments();
             foreach (Attachment attachment in Attachments.list)
-                copy.Attachments.Add(attachment.FileName, attachment.data, attachment.DisplayName).PropertyAccessor = attachment.PropertyAccessor.Clone();
+                copy.Attachments.Add(attachment.FileName, attachment.data).PropertyAccessor = attachment.PropertyAccessor.Clone();
             copy.PropertyAccessor = PropertyAccessor.Clone();
             copy.Parent = null;
             Parent?.Add(copy);

@@ -89,9 +89,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     public class RibbonControlEventArgs : EventArgs
     {
-        public RibbonControlEventArgs(RibbonControl control) { Control = control; }
-
-        public RibbonControl Control { get; }
     }
 
     public class RibbonUIEventArgs : EventArgs
@@ -129,7 +126,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public event RibbonControlEventHandler Click;
 
         // What the host does when the user clicks the button.
-        public void PerformClick() { Click?.Invoke(this, new RibbonControlEventArgs(this)); }
+        public void PerformClick() { Click?.Invoke(this, new RibbonControlEventArgs()); }
     }
 
     public class RibbonBase : Component, IRibbonExtension

@@ -108,7 +108,7 @@ namespace VellaVan.Tests
             Assert.Equal("\\DB1\\" + DateTime.Now.Year + "\\" + DateTime.Now.Month + "\\ACME01\\" + intId + ".msg", item["DOC_PATH"]);
             Assert.Contains("Attachment: Schedule.txt", File.ReadAllText(Docs + item["DOC_PATH"]));
             DataRow email = Sql("SELECT * FROM dcItemsEmail WHERE ITEM_ID = @p0", intId).Rows[0];
-            Assert.Equal(new object[] { "legal@acme.example", mail.Subject, 2, "<" + mail.Subject.Split('#')[1].Insert(0, "test-") + "@example>" },
+            Assert.Equal(new object[] { "legal@acme.example", mail.Subject, 2, mail.PropertyAccessor.GetProperty(OutlookHost.Mailbox.MessageIdTag) },
                 new[] { email["EMAIL_FROM"], email["SUBJECT"], email["ATTACHMENT_COUNT"], email["MESSAGEID"] });
             Assert.Single(Sql("SELECT * FROM DocLog WHERE ACTION = 'ADDIN' AND ITEM_ID_AFTER = @p0", intId).Rows);
             Assert.Equal("MB", Sql("SELECT REQUESTEE FROM dcReviews WHERE DOC_ID = @p0", intId).Rows[0][0]);
@@ -191,7 +191,7 @@ namespace VellaVan.Tests
                 FileAs(f, "ACME01");
                 Set(f, "cboSaveEmailChoice", "Bulk save Attachments");
             }));
-            Assert.Equal(new[] { "Lease", "Schedule" }, Sql("SELECT NAME FROM dcItems WHERE ITEM_ID > @p0 ORDER BY NAME", intBefore).Rows.Cast<DataRow>().Select(r => ((string)r[0]).Substring(0, ((string)r[0]).IndexOf(' ') < 0 ? ((string)r[0]).Length : ((string)r[0]).IndexOf(' '))));
+            Assert.Equal(new[] { "Lease", "Schedule" }, Sql("SELECT NAME FROM dcItems WHERE ITEM_ID > @p0 ORDER BY NAME", intBefore).Rows.Cast<DataRow>().Select(r => ((string)r[0]).Split(' ')[0]));
         }
     
         [Fact]
