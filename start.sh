@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts the add-in as Outlook does, on sample data: builds when needed, starts the SQL Server stand-in on
-# 127.0.0.1 over a fresh copy of the sample data, and runs the Outlook host stand-in on the current DISPLAY.
-# Each start begins afresh: run/ (data, workstation, documents, the add-in's settings) is made anew.
+# 127.0.0.1 over the sample data, and runs the Outlook host stand-in on the current DISPLAY.
+# run/ (databases, workstation, documents, the add-in's own settings) is made from the samples when it is
+# missing and kept from one start to the next; delete it to begin afresh.
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT="$PWD/run"
@@ -9,10 +10,13 @@ PORT="${PORT:-1433}"
 
 dotnet build VellaVan.sln -nologo -v q
 
-rm -rf "$ROOT"
-mkdir -p "$ROOT/config"
-cp -r stubs/Host/Sample/. "$ROOT/"
-sed -i "s#{ROOT}#$ROOT#g; s#{PORT}#$PORT#g" "$ROOT/Workstation/Control.ini" "$ROOT/Server/Control.ini"
+if [ ! -d "$ROOT" ]; then
+    mkdir -p "$ROOT/config"
+    cp -r stubs/Host/Sample/. "$ROOT/"
+fi
+for INI in Workstation/Control.ini Server/Control.ini; do
+    sed "s#{ROOT}#$ROOT#g; s#{PORT}#$PORT#g" "stubs/Host/Sample/$INI" > "$ROOT/$INI"
+done
 
 export MONO_IOMAP=all
 export XDG_CONFIG_HOME="$ROOT/config"

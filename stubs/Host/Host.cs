@@ -124,7 +124,7 @@ namespace OutlookHost
             FlowLayoutPanel ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 40 };
             foreach (RibbonButton button in ribbons.SelectMany(r => r.Tabs).SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<RibbonButton>())
                 ribbon.Controls.Add(NewButton(button.Label, (s, e) => button.PerformClick()));
-            ribbon.Controls.Add(NewButton("New Email", (s, e) => new ComposeWindow(app).Show(this)));
+            ribbon.Controls.Add(NewButton("New Email", (s, e) => new ComposeWindow(app) { StartPosition = FormStartPosition.Manual, Location = new Point(Left + 60, Top + 110) }.Show(this)));
             SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, SplitterDistance = 330 };
             split.Panel1.Controls.Add(lvInbox);
             split.Panel1.Controls.Add(new Label { Text = "Inbox", Dock = DockStyle.Top });
@@ -213,13 +213,19 @@ namespace OutlookHost
             Controls.Add(edtTo);
             Controls.Add(new Label { Text = "To", Dock = DockStyle.Top, Height = 16 });
             Controls.Add(btnSend);
-            Activated += (s, e) =>
+            Timer timer = new Timer { Interval = 500, Enabled = true };
+            timer.Tick += (s, e) =>
             {
+                if (lstAttachments.Items.Count == mail.Attachments.Count) return;
                 lstAttachments.Items.Clear();
                 foreach (Attachment attachment in mail.Attachments)
                     lstAttachments.Items.Add("Attachment: " + attachment.FileName);
             };
-            FormClosed += (s, e) => inspector.Close();
+            FormClosed += (s, e) =>
+            {
+                timer.Dispose();
+                inspector.Close();
+            };
         }
     }
 }
