@@ -1,4 +1,5 @@
 using System.Data;
+using System.Data.SqlClient;
 
 namespace VellaVan.Models
 {
@@ -17,12 +18,15 @@ SET DATEFORMAT dmy
 INSERT INTO DocLog(ACTION, FILE_CODE_AFTER, USER_CODE, ITEM_ID_AFTER, NODE_ID_AFTER, NAME_AFTER, TYPE_AFTER, DATE_IN, 
     LOCKED_AFTER, EXTENSION_AFTER, KEYWORD_AFTER, DISCOVERABLE_AFTER, SIZE_AFTER, DOCUMENT_DATE_AFTER, DOC_VERSION_AFTER)
 VALUES ('ADDIN', '" + TypeLibrary.ProcessString(strFileCode) + "', '" + TypeLibrary.ProcessString(strUserCode) + "', " +
-intItem_ID.ToString() + ", " + strNodeID + ", '" + TypeLibrary.ProcessString(strSaveName) + "', '" + TypeLibrary.ProcessString(strDocumentType) + "', GetDate(), 0, '" +
-TypeLibrary.ProcessString(strExtension) + "', '" + TypeLibrary.ProcessString(strKeywords) + "', 0, " + intSizeAfter.ToString() + ", " + strDocumentDate + ", 1)" +
+intItem_ID.ToString() + ", @NodeID, '" + TypeLibrary.ProcessString(strSaveName) + "', '" + TypeLibrary.ProcessString(strDocumentType) + "', GetDate(), 0, '" +
+TypeLibrary.ProcessString(strExtension) + "', '" + TypeLibrary.ProcessString(strKeywords) + "', 0, " + intSizeAfter.ToString() + ", @DocumentDate, 1)" +
 @"
 SET DATEFORMAT mdy";
 
-                    TypeLibrary.SQLNonQuery(strConnectionString, strSQL);
+                    //The document date comes quoted ('dd/MM/yyyy'), as the save's own insert takes it; SET DATEFORMAT dmy reads its value
+                    TypeLibrary.SQLNonQuery(strConnectionString, strSQL, new SqlParameter[] {
+                        new SqlParameter("@NodeID", strNodeID),
+                        new SqlParameter("@DocumentDate", strDocumentDate.Trim('\'')) });
                 }
             }
             catch { }
