@@ -7,6 +7,8 @@ using System.Data.SqlClient;
 using System.Data;
 using Microsoft.Office.Interop.Outlook;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Text;
 namespace VellaVan
 {
     class TypeLibrary
@@ -220,14 +222,14 @@ namespace VellaVan
             return dtblResult;
         }
 
-        //Save user information to XML 
+        //Save user information to XML, the password protected for the current Windows user (DPAPI)
         public static void SaveUserXML(string strXMLPath, string strUserXMLPath, string strUserName, string strPassword, string strDatabase, string strLoggedIn)
         {
             //Scope is up here so that xml value will remain throughout event
             string strXML = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + Environment.NewLine +
             "<User>" + Environment.NewLine +
             "\t<UserName>" + TypeLibrary.ProcessXMLString(strUserName) + "</UserName>" + Environment.NewLine +
-            "\t<Password>" + TypeLibrary.ProcessXMLString(strPassword) + "</Password>" + Environment.NewLine +
+            "\t<Password>" + Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(strPassword), null, DataProtectionScope.CurrentUser)) + "</Password>" + Environment.NewLine +
             "\t<Database>" + strDatabase + "</Database>" + Environment.NewLine +
             "\t<LoggedIn>" + strLoggedIn + "</LoggedIn>" + Environment.NewLine +
             "</User>";

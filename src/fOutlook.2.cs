@@ -3,7 +3,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.IO;
+using System.Security.Cryptography;
 using System.Security.Permissions;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Win32;
@@ -455,6 +457,14 @@ namespace VellaVan
                     XmlNode rootNode = xmlDoc.GetElementsByTagName("User")[0];   // first User element
                     string strUserName = rootNode["UserName"].InnerText.Trim();
                     string strPassword = rootNode["Password"].InnerText;
+                    try
+                    {
+                        strPassword = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(strPassword), null, DataProtectionScope.CurrentUser));
+                    }
+                    catch
+                    {
+                        // a password stored before it was protected is read as it is
+                    }
                     string strDatabase = rootNode["Database"].InnerText;
                     string strLoggedIn = rootNode["LoggedIn"].InnerText;
 

@@ -35,6 +35,7 @@ namespace VellaVan.Tests
                 Set(form, "edtPassword", "secret");
                 Click(form, "btnLogin");
                 Assert.Equal("&Log Out", Get<Button>(form, "btnLogin").Text);
+                Assert.DoesNotContain("secret", File.ReadAllText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\User.xml"));
                 Assert.Equal("Yes", Get<ComboBox>(form, "cboLeaveFileCode").Text);
                 Assert.Equal(new[] { "Agreement", "Correspondence", "Email", "Memo" }, Get<ComboBox>(form, "cboSettingsDocumentType").Items.Cast<string>());
                 TreeNode nodeRoot = Get<TreeView>(form, "treeSettingsFolders").Nodes[0];

@@ -198,7 +198,7 @@ namespace VellaVan.Tests
         }
 
         [Fact]
-        public void SaveUserXML_is_read_back_by_GetStoredUserLogin()
+        public void SaveUserXML_is_read_back_by_GetStoredUserLogin_as_is_a_plain_password_stored_before()
         {
             string strFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\";
             TypeLibrary.SaveUserXML(strFolder, strFolder + "User.xml", "jsmith", "p&<'\">", "DB2", "false");
@@ -207,6 +207,10 @@ namespace VellaVan.Tests
                 fOutlook form = new fOutlook();
                 Assert.False(form.GetStoredUserLogin());
                 Assert.Equal(new object[] { "jsmith", "p&<'\">", "DB2" }, new[] { Get<TextBox>(form, "edtUserName").Text, Get<TextBox>(form, "edtPassword").Text, Get<ComboBox>(form, "cboDatabases").SelectedValue });
+                // a login stored before the password was protected
+                File.WriteAllText(strFolder + "User.xml", "<User><UserName>jsmith</UserName><Password>p&amp;1</Password><Database>DB1</Database><LoggedIn>false</LoggedIn></User>");
+                Assert.False(form.GetStoredUserLogin());
+                Assert.Equal("p&1", Get<TextBox>(form, "edtPassword").Text);
                 form.Dispose();
             });
         }
