@@ -497,12 +497,12 @@ namespace VellaVan
                 strLog.Add("Email Saved at: " + DateTime.Now.ToString());
                 strLog.Add("Email Created at: " + Email.CreationTime.ToString());
                 strLog.Add("Error Log - Checking if email has already been saved");
-                strLog.Add("Email Sent From: " + TypeLibrary.ProcessString(TypeLibrary.GetEmailSender(Email)));
-                strLog.Add("Email Sent To: " + TypeLibrary.ProcessString(TypeLibrary.GetEmailRecipients(Email, 1)));
-                strLog.Add("Email CC: " + TypeLibrary.ProcessString(TypeLibrary.GetEmailRecipients(Email, 2)));
-                strLog.Add("Email Subject: " + TypeLibrary.ProcessString(Email.Subject));
+                strLog.Add("Email Sent From: " + TypeLibrary.GetEmailSender(Email));
+                strLog.Add("Email Sent To: " + TypeLibrary.GetEmailRecipients(Email, 1));
+                strLog.Add("Email CC: " + TypeLibrary.GetEmailRecipients(Email, 2));
+                strLog.Add("Email Subject: " + Email.Subject);
                 strLog.Add("Email Recieved at: " + Email.ReceivedTime.ToString("MM/dd/yyyy HH:mm:ss"));
-                strLog.Add("Selected FileCode " + TypeLibrary.ProcessString(strFileCode));
+                strLog.Add("Selected FileCode " + strFileCode);
                 strLog.Add("Outlook Addin Settings:");
                 strLog.Add("Logged in User - " + strUserCode);
                 if (CheckIfSaved)

@@ -654,7 +654,14 @@ WHERE ITEM_ID = " + itemID.ToString());
                 }
             }
             //Save the email attachment to the file, overwriting the old doc
-            mailSelected_Email.Attachments[intSelectedAttachment].SaveAsFile(strDocumentPath + strDocumentPath_Old);
+            try
+            {
+                mailSelected_Email.Attachments[intSelectedAttachment].SaveAsFile(strDocumentPath + strDocumentPath_Old);
+            }
+            catch
+            {
+                // the check below reverts the old document when the attachment was not saved
+            }
 
             //Check the email attachment was saved, otherwise revert it back
 
@@ -790,12 +797,12 @@ WHERE ITEM_ID = " + intItem_ID.ToString();
             {
                 if (CheckIfSaved && TypeLibrary.CheckIfSavedToFile(email, strConnectionString, strFileCode))
                 {
-                    TypeLibrary.writeEmailSaveLog(strConnectionString, mailSelected_Email, strFileCode, this.strUserCode, this.CheckIfSaved, true);
+                    TypeLibrary.writeEmailSaveLog(strConnectionString, email, strFileCode, this.strUserCode, this.CheckIfSaved, true);
                     jumpedEmails.Add(email);
                 }
                 else
                 {
-                    TypeLibrary.writeEmailSaveLog(strConnectionString, mailSelected_Email, strFileCode, this.strUserCode, this.CheckIfSaved, false);
+                    TypeLibrary.writeEmailSaveLog(strConnectionString, email, strFileCode, this.strUserCode, this.CheckIfSaved, false);
                 }
             }
             
@@ -880,6 +887,8 @@ WHERE ITEM_ID = " + intItem_ID.ToString();
                     string strKeywords = mailBulkEmails[i].SenderName;
 
                     string strFilePath;
+                    strEmail_From = strEmail_To = strEmail_CC = strSubject = "";
+                    intSize = intAttached = intImportance = 0;
                     try
                     {
 
@@ -987,6 +996,12 @@ SELECT SCOPE_IDENTITY()";
                             return "Error";
                         }
                     }
+                    else
+                    {
+                        MessageBox.Show("Unable to save email number " + (i + 1).ToString() + ".\n(Emails up to this one have been saved successfully).\n\nPlease contact Dradevo if problem persists.", "Unable to save email", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        intBulkSaveError = i;
+                        return "Error";
+                    }
                     string strTempPath = "";
                     //Move the file from its temporary location to its proper place
 
@@ -1049,7 +1064,7 @@ WHERE ITEM_ID = " + intItemID.ToString());
 
                     FileInfo fInfo = new FileInfo(strDocumentPath + strFilePath);
                     //Save a copy of the doc as well on the DocumentLog for searchability
-                    DocumentLog.DocumentLogAdd(strConnectionString, intItemID, 0, (int)fInfo.Length, strName, strDocumentDate, strFileCode, strUserCode, strNodeID, strDocumentType, strExtension, this.strKeywords);
+                    DocumentLog.DocumentLogAdd(strConnectionString, intItemID, 0, (int)fInfo.Length, strName, strDocumentDate, strFileCode, strUserCode, strNodeID, strDocumentType, strExtension, strKeywords);
 
                     try
                     {

@@ -160,26 +160,30 @@ namespace VellaVan.Tests
             Login();
             string strPath = Docs + "/DB1/2026/11/ACME01/1.txt";
             string strLease = File.ReadAllText(Path.Combine(Root, "Attachments/Lease.txt"));
-            Func<bool, string> overwrite = bNewVersion => SaveFromRibbon(Mail("ACME01 signed lease"), f =>
+            Func<string, bool, string> overwrite = (strId, bNewVersion) => SaveFromRibbon(Mail("ACME01 signed lease"), f =>
             {
                 FileAs(f, "ACME01");
                 Set(f, "cboSaveEmailChoice", "Attachment: Lease.txt");
-                Set(f, "edtOverwriteDocument", "1");
+                Set(f, "edtOverwriteDocument", strId);
                 Get<CheckBox>(f, "chkOverwriteAsNewVersion").Checked = bNewVersion;
             });
 
-            Assert.Equal("Document overwritten successfully", overwrite(false));
+            Assert.Equal("Document overwritten successfully", overwrite("1", false));
             Assert.Equal(strLease, File.ReadAllText(strPath));
             Assert.Single(Sql("SELECT * FROM DocLog WHERE ACTION = 'OVERWRITE' AND ITEM_ID_AFTER = 1").Rows);
             Assert.Equal(1, Sql("SELECT DOC_VERSION FROM dcItems WHERE ITEM_ID = 1").Rows[0][0]);
 
             File.WriteAllText(strPath, "version one");
-            Assert.Equal("Document overwritten successfully", overwrite(true));
+            Assert.Equal("Document overwritten successfully", overwrite("1", true));
             Assert.Equal(strLease, File.ReadAllText(strPath));
             Assert.Equal("version one", File.ReadAllText(Docs + "/DB1/2026/11/ACME01/1.1.txt"));
             Assert.Equal(2, Sql("SELECT DOC_VERSION FROM dcItems WHERE ITEM_ID = 1").Rows[0][0]);
             DataRow version = Sql("SELECT * FROM dcVersions WHERE ITEM_ID = 1").Rows[0];
             Assert.Equal(new object[] { 1, "\\DB1\\2026\\11\\ACME01\\1.1.txt", "JS" }, new[] { version["DOC_VERSION"], version["DOC_PATH"], version["USER_CODE"] });
+
+            // A document whose folder is gone from the share: the attachment can't be saved there, and nothing changes
+            TypeLibrary.SQLNonQuery(ConnectionString, "INSERT INTO dcItems (FILE_CODE, NODE_ID, NAME, OWNER, DOC_PATH, DOC_EXTENSION) VALUES ('ACME01', 4, 'Moved Lease', 'JS', '\\DB1\\2026\\11\\MOVED\\9.txt', 'txt')");
+            Assert.Equal("", overwrite(LastItemId().ToString(), false));
         }
 
         [Fact]
@@ -217,8 +221,13 @@ namespace VellaVan.Tests
             Func<List<MailItem>> select = () => Mails().Where(m => m.Subject.StartsWith("Invoice")).Concat(new[] { Mail("Payment plan offer", false) }).ToList();
             int intBefore = LastItemId();
 
-            Assert.Equal("", bulkSave("btnThird", select()));
+            TypeLibrary.SQLNonQuery(ConnectionString, "DELETE FROM SystemOptions WHERE NAME = 'OutlookErrorLogging' INSERT INTO SystemOptions (CATEGORY, NAME, INT_VALUE) VALUES ('Outlook', 'OutlookErrorLogging', 1)");
+            List<MailItem> cancelled = select();
+            Assert.Equal("", bulkSave("btnThird", cancelled));
+            TypeLibrary.SQLNonQuery(ConnectionString, "UPDATE SystemOptions SET INT_VALUE = 0 WHERE NAME = 'OutlookErrorLogging'");
             Assert.Equal(intBefore, LastItemId());
+            string[] log = File.ReadAllLines(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\OutlookLog.txt");
+            Assert.All(cancelled, m => Assert.Contains("Email Subject: " + m.Subject, log));
 
             List<MailItem> mails = select();
             Assert.Equal("Emails saved successfully", bulkSave("btnSecond", mails));
