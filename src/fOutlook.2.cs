@@ -303,7 +303,8 @@ namespace VellaVan
                         {
                             TreeNode node = treeSettingsFolders.Nodes.Add(tblFolders.Rows[i].Field<int>("NODE_ID").ToString(), tblFolders.Rows[i].Field<string>("FOLDER_NAME"));
                             nodeData = node;
-                            this.nodeUserPref = node;
+                            if (i == 0 || this.nodeUserPref.Name != strUserPrefNode_ID)
+                                this.nodeUserPref = node;
                             DataTable tblSubFolders = TypeLibrary.SQLSelect(this.strConnectionString, "SELECT NODE_ID, FOLDER_NAME FROM dcFolders WHERE ISNULL(FILE_CODE,'') = '' AND PARENT_ID = " + tblFolders.Rows[i].Field<int>("NODE_ID").ToString() + "ORDER BY FOLDER_NAME", "", null);
                             for (int j = 0; j < tblSubFolders.Rows.Count; j++)
                             {
@@ -400,7 +401,8 @@ namespace VellaVan
                 VellaVan.Models.SaveUserPreference.SavePreference(this.strConnectionString, "Outlook_OverwriteAsNewVersion", this.strUserCode, this.cboDefaultOverwriteNewVersion.Text);
                 VellaVan.Models.SaveUserPreference.SavePreference(this.strConnectionString, "Outlook_CustomSaveNamePrefix", this.strUserCode, this.cboCustomSaveNamePrefix.Text);
                 VellaVan.Models.SaveUserPreference.SavePreference(this.strConnectionString, "Outlook_CustomSaveName", this.strUserCode, this.edtCustomSaveName.Text);
-                VellaVan.Models.SaveUserPreference.SavePreference(this.strConnectionString, "Outlook_DocFolder", this.strUserCode, int.Parse(treeSettingsFolders.SelectedNode.Name));
+                if (treeSettingsFolders.SelectedNode != null)
+                    VellaVan.Models.SaveUserPreference.SavePreference(this.strConnectionString, "Outlook_DocFolder", this.strUserCode, int.Parse(treeSettingsFolders.SelectedNode.Name));
                 VellaVan.Models.SaveUserPreference.SavePreference(this.strConnectionString, "Outlook_DefaultFileCodeOption", this.strUserCode, this.cboDefaultFileCode.Text);
                 if (this.chkDradeVoCategory.Checked == true)
                     VellaVan.Models.SaveUserPreference.SavePreference(this.strConnectionString, "Outlook_DradeVoCategory", this.strUserCode, 1);

@@ -376,7 +376,7 @@ namespace VellaVan
                     {
                         strPrefix = mailSelectedEmails[intSelectedEmail].Subject;
                     }
-                    else
+                    else if (cboSaveEmailChoice.Text != "Bulk save Attachments")
                     {
                         strPrefix = Path.GetFileNameWithoutExtension(mailSelectedEmails[intSelectedEmail].Attachments[intSelectedAttachment].FileName.ToString());
                     }
@@ -503,8 +503,8 @@ namespace VellaVan
                             lblSaveComplete.Text = strDocID;
                             lblSaveComplete.Visible = true;
                             btnSaveEmail.Enabled = false;
+                            DuplicateEmails.Add(mailSelectedEmails[intSelectedEmail]);
                         }
-                        DuplicateEmails.Add(mailSelectedEmails[intSelectedEmail]);
                     }
 
                 }
@@ -602,8 +602,10 @@ namespace VellaVan
                         strValidation = email.Validate(true);
                         if (strValidation == "")
                         {
-                            email.Save();
-                            intSaveCount++;
+                            if (email.Save() != "")
+                            {
+                                intSaveCount++;
+                            }
                         }
                         else if (strValidation == "Invalid_File_Code")
                         {
@@ -772,9 +774,13 @@ namespace VellaVan
                 newnode = treeSaveFolders.Nodes.Add(myTable2.Rows[j].Field<int>("NODE_ID").ToString(), myTable2.Rows[j].Field<string>("FOLDER_NAME"));
 
                 tempsavenode = newnode;
-                nodeSaveFolder = newnode;
+                if (j == 0 || (nodeSaveFolder.Parent == null && !bFoundCurrentSelection))
+                {
+                    nodeSaveFolder = newnode;
+                }
                 if (strCurrentSelectionID == myTable2.Rows[j].Field<int>("NODE_ID").ToString())
                 {
+                    nodeSaveFolder = newnode;
                     bFoundCurrentSelection = true;
                 }
                 DataTable subTable2 = TypeLibrary.SQLSelect(strConnectionString, "SELECT NODE_ID, FOLDER_NAME FROM dcFolders WHERE (ISNULL(FILE_CODE,'') = '' OR FILE_CODE = '" + TypeLibrary.ProcessString(cboFileCode.Text) + "') AND PARENT_ID = " + myTable2.Rows[j].Field<int>("NODE_ID") + "ORDER BY FOLDER_NAME");

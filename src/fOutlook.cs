@@ -188,6 +188,7 @@ namespace VellaVan
             string strManifestURL = "";
             bool bLocal = false;
             bool bReplacedWithLocal = false;
+            bool bManifestFailed = false;
 
             string strBackup;
             string strNewDLL = "";
@@ -201,7 +202,7 @@ namespace VellaVan
                     System.Version DradevoVersion = new System.Version(strServerVersion);
                     System.Reflection.Assembly a = System.Reflection.Assembly.LoadFrom(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
                     System.Version VersionFromAssembly = a.GetName().Version;
-                    string strURL = "http://updates.example/Addins/Outlook.xml";
+                    string strURL = "https://updates.example/Addins/Outlook.xml";
                     XmlDocument doc = new XmlDocument();
                     try
                     {
@@ -295,13 +296,22 @@ namespace VellaVan
                                     File.Move(strOld, strBackup);
                                     if (File.Exists(strOld) == false)
                                     {
-                                        if (bLocal == true)
+                                        try
                                         {
-                                            File.Copy(strNewDLL, strOld);
+                                            if (bLocal == true)
+                                            {
+                                                File.Copy(strNewDLL, strOld);
+                                            }
+                                            else
+                                            {
+                                                File.Move(strNewDLL, strOld);
+                                            }
                                         }
-                                        else
+                                        catch
                                         {
-                                            File.Move(strNewDLL, strOld);
+                                            //put the old DLL back before telling that the update was not completed
+                                            File.Move(strBackup, strOld);
+                                            throw;
                                         }
                                         FileSecurity fSecurity = File.GetAccessControl(strOld);
                                         fSecurity.SetAccessRuleProtection(false, false);
@@ -334,6 +344,7 @@ namespace VellaVan
                                                 }
                                                 catch
                                                 {
+                                                    bManifestFailed = true;
                                                 }
                                             }
                                             if (File.Exists(strNewDLL))
@@ -369,6 +380,7 @@ namespace VellaVan
                                                 }
                                                 catch
                                                 {
+                                                    bManifestFailed = true;
                                                 }
                                             }
                                             if (bLocal == true)
@@ -397,6 +409,7 @@ namespace VellaVan
                                                 }
                                                 catch
                                                 {
+                                                    bManifestFailed = true;
                                                 }
                                             }
                                             if (File.Exists(strNewDLL))
@@ -432,10 +445,18 @@ namespace VellaVan
                                                 }
                                                 catch
                                                 {
+                                                    bManifestFailed = true;
                                                 }
                                             }
                                             Cursor.Current = Cursors.Default;
-                                            System.Windows.Forms.MessageBox.Show("Update Successful!" + Environment.NewLine + "Please restart Outlook to load new version.");
+                                            if (bManifestFailed == true)
+                                            {
+                                                System.Windows.Forms.MessageBox.Show("Unable to put the new deployment or manifest file in place." + Environment.NewLine + "Update not completed.");
+                                            }
+                                            else
+                                            {
+                                                System.Windows.Forms.MessageBox.Show("Update Successful!" + Environment.NewLine + "Please restart Outlook to load new version.");
+                                            }
                                         }
                                         else
                                         {

@@ -17,7 +17,7 @@ namespace VellaVan.Tests
         [Fact]
         public void Settings_logs_in_and_out_and_reads_saved_preferences_back()
         {
-            Login(false, "Outlook_LeaveFileCode", "Yes");
+            Login(false, "Outlook_LeaveFileCode", "Yes", "Outlook_DocFolder", 3);
             Ui.Run(() =>
             {
                 fOutlook form = new fOutlook();
@@ -41,11 +41,13 @@ namespace VellaVan.Tests
                 TreeNode nodeRoot = Get<TreeView>(form, "treeSettingsFolders").Nodes[0];
                 Assert.Equal("Documents", nodeRoot.Text);
                 Assert.Equal(new[] { "Agreements", "Correspondence" }, nodeRoot.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal("3", Get<TreeView>(form, "treeSettingsFolders").SelectedNode.Name);
                 Assert.Equal(new[] { "ACME01", "BAKER02", "COAST03", "DELTA04" }, ((DataTable)Get<ComboBox>(form, "cboFileCode").DataSource).Rows.Cast<DataRow>().Select(r => r["FILE_CODE"]));
 
                 Set(form, "cboSaveAllEmails", "Yes");
                 Click(form, "btnAboutTab");
                 Click(form, "btnSettingsTab");
+                Get<TreeView>(form, "treeSettingsFolders").SelectedNode = null;
                 Click(form, "btnLogin");
                 Assert.Equal("&Login", Get<Button>(form, "btnLogin").Text);
                 form.Close();
@@ -93,10 +95,11 @@ namespace VellaVan.Tests
         [Fact]
         public void Save_email_with_all_attachments()
         {
-            Login();
+            Login(true, "Outlook_DocFolder", 3);
             MailItem mail = Mail("ACME01 signed lease");
             string strSaved = SaveFromRibbon(mail, f =>
             {
+                Assert.Equal("3", Get<TreeView>(f, "treeSaveFolders").SelectedNode.Name);
                 FileAs(f, "ACME01");
                 Set(f, "cboReviewer", "MB");
             });
@@ -197,6 +200,20 @@ namespace VellaVan.Tests
                 Set(f, "cboSaveEmailChoice", "Bulk save Attachments");
             }));
             Assert.Equal(new[] { "Lease", "Schedule" }, Sql("SELECT NAME FROM dcItems WHERE ITEM_ID > @p0 ORDER BY NAME", intBefore).Rows.Cast<DataRow>().Select(r => ((string)r[0]).Split(' ')[0]));
+
+            // Named after each attachment, after a fourth attachment of the email viewed before was chosen
+            Login(true, "Outlook_CustomSaveNamePrefix", "Subject/Attachment Name");
+            MailItem first = Mail("ACME01 signed lease");
+            first.Attachments.Add(Path.Combine(Root, "Attachments/logo.png"));
+            Ui.Run(() =>
+            {
+                fOutlook form = SaveForm(first, Mail("ACME01 signed lease"));
+                Set(form, "cboSaveEmailChoice", "Attachment: logo.png");
+                Click(form, "btnNextEmail");
+                Set(form, "cboSaveEmailChoice", "Bulk save Attachments");
+                Assert.True(Get<Label>(form, "lblSelectBulkAttachment").Visible);
+                form.Close();
+            });
         }
     
         [Fact]

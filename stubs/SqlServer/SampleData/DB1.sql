@@ -34,7 +34,8 @@ INSERT INTO dcFolders (NODE_ID, PARENT_ID, FOLDER_NAME, FILE_CODE) VALUES
     (2, 1, 'Correspondence', NULL),
     (3, 2, 'Emails', NULL),
     (4, 1, 'Agreements', NULL),
-    (5, 1, 'Acme Leases', 'ACME01')
+    (5, 1, 'Acme Leases', 'ACME01'),
+    (6, NULL, 'Archive', NULL)
 
 INSERT INTO dcItems (FILE_CODE, NODE_ID, NAME, TYPE, OWNER, CREATED, ACCESSED, DOCUMENT_DATE, KEYWORD, DISCOVERABLE, DOC_PATH, DOC_EXTENSION, OPENITEM, LOCKED) VALUES
     ('ACME01', 4, 'Warehouse Lease', 'Agreement', 'JS', '2026-11-02 10:15:00', '2026-11-02 10:15:00', '2026-11-02', 'lease', 1, '\DB1\2026\11\ACME01\1.txt', 'txt', 0, 0),
