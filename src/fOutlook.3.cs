@@ -728,6 +728,7 @@ namespace VellaVan
                 }
                 PositionSaveFolder(strCurrentSelectionID);
             }
+            fl.Dispose();
 
             cboFileCode.Enabled = false;
             timerCloseCombo.Enabled = true;

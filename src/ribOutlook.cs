@@ -20,6 +20,7 @@ namespace VellaVan
                 frmOutlook.SetActiveTab(VellaVan.fOutlook.TAB_NAMES.SETTINGS_TAB, true, "");
                 frmOutlook.ShowDialog();
             }
+            frmOutlook.Dispose();
         }
 
         private void btnSaveEmail_Click(object sender, RibbonControlEventArgs e)
@@ -63,18 +64,28 @@ namespace VellaVan
 
                 frmSaveEmails.SetActiveTab(VellaVan.fOutlook.TAB_NAMES.SAVE_TAB, true, "");
                 frmSaveEmails.ShowDialog();
+                frmSaveEmails.Dispose();
             }
             else if (iAppCount > 0)
             {
                 fOutlook frmSaveAppointments = new fOutlook();
                 frmSaveAppointments.enumSaveType = VellaVan.fOutlook.SaveType.Appointment;
                 frmSaveAppointments.appSelectedAppointments = new Microsoft.Office.Interop.Outlook.AppointmentItem[iAppCount];
+                // As for emails, iCount skips the items that are not appointments
+                int iCount = 0;
 
                 for (int i = 1; i <= oExplorer.Selection.Count; i++)
-                    frmSaveAppointments.appSelectedAppointments[i - 1] = oExplorer.Selection[i];
+                {
+                    if (oExplorer.Selection[i] is Microsoft.Office.Interop.Outlook.AppointmentItem)
+                    {
+                        frmSaveAppointments.appSelectedAppointments[iCount] = oExplorer.Selection[i];
+                        iCount++;
+                    }
+                }
 
                 frmSaveAppointments.SetActiveTab(VellaVan.fOutlook.TAB_NAMES.SAVE_TAB, true, "");
                 frmSaveAppointments.ShowDialog();
+                frmSaveAppointments.Dispose();
             }
             else
             {
@@ -96,6 +107,7 @@ namespace VellaVan
                 frmAttachDocument.mailNewEmail = (Microsoft.Office.Interop.Outlook.MailItem)oInspector.CurrentItem;
                 frmAttachDocument.SetActiveTab(VellaVan.fOutlook.TAB_NAMES.SAVE_TAB, true, "");
                 frmAttachDocument.ShowDialog();
+                frmAttachDocument.Dispose();
             }
             else
             {

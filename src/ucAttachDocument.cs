@@ -112,13 +112,18 @@ namespace VellaVan
                 Directory.CreateDirectory(strTempPath);
             }
 
-            File.Copy(strServerDocPath + grdDocLookup.SelectedRows[0].Cells["DOC_PATH"].Value.ToString(), strTempFile);
+            File.Copy(strServerDocPath + grdDocLookup.SelectedRows[0].Cells["DOC_PATH"].Value.ToString(), strTempFile, true);
 
-            // attach document to the email
-            mailNewEmail.Attachments.Add(strTempFile, null, 1, grdDocLookup.SelectedRows[0].Cells["NAME"].Value.ToString());
-
-            // delete temp file
-            File.Delete(strTempFile);
+            try
+            {
+                // attach document to the email
+                mailNewEmail.Attachments.Add(strTempFile, null, 1, grdDocLookup.SelectedRows[0].Cells["NAME"].Value.ToString());
+            }
+            finally
+            {
+                // delete temp file
+                File.Delete(strTempFile);
+            }
         }
 
         private void edtName_TextChanged(object sender, EventArgs e)
@@ -199,6 +204,7 @@ namespace VellaVan
             {
                 cboFileCode.Text = strSearchWindow.strResult;
             }
+            strSearchWindow.Dispose();
             cboFileCode.Enabled = false;
             timerCloseCombo.Enabled = true;
         }
@@ -275,6 +281,7 @@ namespace VellaVan
             {
                 cboUserCode.Text = strSearchWindow.strResult;
             }
+            strSearchWindow.Dispose();
             cboUserCode.Enabled = false;
             timerCloseCombo.Enabled = true;
         }

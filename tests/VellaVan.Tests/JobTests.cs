@@ -288,6 +288,7 @@ namespace VellaVan.Tests
             {
                 App.ActiveExplorer().ClearSelection();
                 App.ActiveExplorer().AddToSelection(appointment);
+                App.ActiveExplorer().AddToSelection(new object());   // a task: neither an email nor an appointment
                 using (new Modal().On<fOutlook>(f =>
                 {
                     Assert.True(Get<Panel>(f, "pnlSaveAppointment").Visible);
