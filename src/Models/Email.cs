@@ -239,9 +239,8 @@ namespace VellaVan.Models
         internal string Save()
         {
             string strReturn = "";
-            string intFileCode = "'";
-            string intEmailDate = intFileCode + mailSelected_Email.ReceivedTime.ToString("dd/MM/yyyy HH:mm:ss") + "'";
-            string intAccessed = "GetDate()";
+            string strEmailDate = "'" + mailSelected_Email.ReceivedTime.ToString("dd/MM/yyyy HH:mm:ss") + "'";
+            string strAccessed = "GetDate()";
             if (strDocumentDate == "")
             {
                 strDocumentDate = "'" + mailSelected_Email.ReceivedTime.Date.ToString("dd/MM/yyyy") + "'";
@@ -256,7 +255,7 @@ namespace VellaVan.Models
                 strEmail_CC = "", 
                 strSubject = "",
                 messageID = "";
-            DateTime intEmail_Date = DateTime.Now;
+            DateTime dtEmail_Date = DateTime.Now;
 
             //only save email properties if saving whole email
             if (strSaveChoice == "With all Attachments" || strSaveChoice == "Without Attachments")
@@ -330,7 +329,7 @@ namespace VellaVan.Models
                     strEmail_To = TypeLibrary.GetEmailRecipients(mailSelected_Email, 1);
                     strEmail_CC = TypeLibrary.GetEmailRecipients(mailSelected_Email, 2);
                     strSubject = mailSelected_Email.Subject;
-                    intEmail_Date = mailSelected_Email.ReceivedTime;
+                    dtEmail_Date = mailSelected_Email.ReceivedTime;
                     intSize = mailSelected_Email.Size;
                     if (mailSelected_Email.Importance == OlImportance.olImportanceHigh)
                     {
@@ -396,8 +395,8 @@ SELECT '" + TypeLibrary.ProcessString(strFileCode) + @"', " + strNodeID + @",
     '" + TypeLibrary.ProcessString(strName) + @"',
     '" + TypeLibrary.ProcessString(strDocumentType) + @"',
     '" + TypeLibrary.ProcessString(strUserCode) + @"',
-    " + intEmailDate + @",
-    " + intAccessed + @",
+    " + strEmailDate + @",
+    " + strAccessed + @",
     " + strDocumentDate + @",
     '" + TypeLibrary.ProcessString(strKeywords) + @"',
     " + strDiscoverable + @",
@@ -507,7 +506,7 @@ WHERE ITEM_ID = " + intItem_ID.ToString());
                 //only save email details in the case that we are saving a whole email
                 if (strSaveChoice == "With all Attachments" || strSaveChoice == "Without Attachments")
                 {
-                    Store_Email_Details(intItem_ID, strEmail_From, strEmail_To, strEmail_CC, strSubject, intEmail_Date, intSize, intAttached, intImportance, messageID);
+                    Store_Email_Details(intItem_ID, strEmail_From, strEmail_To, strEmail_CC, strSubject, dtEmail_Date, intSize, intAttached, intImportance, messageID);
                     if (mailSelected_Email.UserProperties.Find("DradeVoSaved", Missing.Value) == null)
                     {
                         mailSelected_Email.UserProperties.Add("DradeVoSaved", OlUserPropertyType.olText, Missing.Value, Missing.Value);
@@ -628,13 +627,13 @@ WHERE ITEM_ID = " + itemID.ToString());
                     strBackUpPath = strDocumentPath + strDocumentPath_Old + ".bak" + intFilenameCopyNumber.ToString();
                 }
             }
-            bool bEmailNotOnFile = false;
+            bool bOldDocumentOnFile = false;
             if (File.Exists(strDocumentPath + strDocumentPath_Old))
             {
                 FileInfo fInfo = new FileInfo(strDocumentPath + strDocumentPath_Old);
                 intOldFileSize = (int)fInfo.Length;
 
-                bEmailNotOnFile = true;
+                bOldDocumentOnFile = true;
 
                 try
                 {
@@ -669,11 +668,11 @@ WHERE ITEM_ID = " + itemID.ToString());
             {
                 try
                 {
-                    if (bEmailNotOnFile)
+                    if (bOldDocumentOnFile)
                     {
                         System.IO.File.Move(strBackUpPath, strDocumentPath + strDocumentPath_Old);
                     }
-                    if (File.Exists(strDocumentPath + strDocumentPath_Old) || !bEmailNotOnFile)
+                    if (File.Exists(strDocumentPath + strDocumentPath_Old) || !bOldDocumentOnFile)
                     {
                         MessageBox.Show("Unable to overwrite document.\n\nNo changes have been made.", "Unable to overwrite", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
@@ -740,7 +739,7 @@ WHERE ITEM_ID = " + intItem_ID.ToString();
                 }
             }
 
-            if (bEmailNotOnFile && !bOverwriteAsNewVersion)
+            if (bOldDocumentOnFile && !bOverwriteAsNewVersion)
             {
                 File.Delete(strBackUpPath);
             }
@@ -777,16 +776,15 @@ WHERE ITEM_ID = " + intItem_ID.ToString();
             int intItemID;
             strExtension = "msg";
 
-            string intEmailDate,
-                intAccessed,
-                intFileCode = "'",
+            string strEmailDate,
+                strAccessed,
                 strEmail_From = "",
                 strEmail_To = "",
                 strEmail_CC = "",
                 strSubject = "",
                 messageID = "";
 
-            DateTime intEmail_Date = DateTime.Now;
+            DateTime dtEmail_Date = DateTime.Now;
             
             int intSize = 0,
                 intAttached = 0,
@@ -852,18 +850,18 @@ WHERE ITEM_ID = " + intItem_ID.ToString();
                 if (!jumpedEmails.Contains(mailBulkEmails[i]))
                 {
                     intItemID = 0;
-                    intEmailDate = intFileCode + mailBulkEmails[i].ReceivedTime.ToString("dd/MM/yyyy HH:mm:ss") + "'";
-                    intAccessed = "GetDate()";
+                    strEmailDate = "'" + mailBulkEmails[i].ReceivedTime.ToString("dd/MM/yyyy HH:mm:ss") + "'";
+                    strAccessed = "GetDate()";
                     string strDocumentDate = "'" + mailBulkEmails[i].ReceivedTime.Date.ToString("dd/MM/yyyy") + "'";
 
-                    string strAttachmentE = "";
+                    string strAttachmentCount = "";
                     if (Get_Email_Attachment_Count(mailBulkEmails[i]) > 0)
                     {
-                        strAttachmentE = " (" + Get_Email_Attachment_Count(mailBulkEmails[i]) + " Attachments)";
+                        strAttachmentCount = " (" + Get_Email_Attachment_Count(mailBulkEmails[i]) + " Attachments)";
                     }
                     else
                     {
-                        strAttachmentE = "";
+                        strAttachmentCount = "";
                     }
 
                     if (strCustomSaveName.Trim() != "" || strCustomSaveNamePrefix.Trim() != "")
@@ -877,11 +875,11 @@ WHERE ITEM_ID = " + intItem_ID.ToString();
                     }
                     else if (mailBulkEmails[i].Subject != "")
                     {
-                        strName = mailBulkEmails[i].Subject + strAttachmentE;
+                        strName = mailBulkEmails[i].Subject + strAttachmentCount;
                     }
                     else
                     {
-                        strName = "No Subject" + strAttachmentE;
+                        strName = "No Subject" + strAttachmentCount;
                     }
 
                     string strKeywords = mailBulkEmails[i].SenderName;
@@ -896,7 +894,7 @@ WHERE ITEM_ID = " + intItem_ID.ToString();
                         strEmail_To = TypeLibrary.GetEmailRecipients(mailBulkEmails[i], 1);
                         strEmail_CC = TypeLibrary.GetEmailRecipients(mailBulkEmails[i], 2);
                         strSubject = mailBulkEmails[i].Subject;
-                        intEmail_Date = mailBulkEmails[i].ReceivedTime;
+                        dtEmail_Date = mailBulkEmails[i].ReceivedTime;
                         intSize = mailBulkEmails[i].Size;
                         intAttached = Get_Email_Attachment_Count(mailBulkEmails[i]);
                         if (mailBulkEmails[i].Importance == OlImportance.olImportanceHigh)
@@ -969,8 +967,8 @@ SELECT '" + TypeLibrary.ProcessString(strFileCode) + @"', " + strNodeID + @",
     LEFT('" + TypeLibrary.ProcessString(strName) + @"',255),
     '" + TypeLibrary.ProcessString(strDocumentType) + @"',
     '" + TypeLibrary.ProcessString(strUserCode) + @"',
-    " + intEmailDate + @",
-    " + intAccessed + @",
+    " + strEmailDate + @",
+    " + strAccessed + @",
     " + strDocumentDate + @",
     LEFT('" + TypeLibrary.ProcessString(strKeywords) + @"',80),
    '" + TypeLibrary.ProcessString(strFilePath) + @"',
@@ -1075,7 +1073,7 @@ WHERE ITEM_ID = " + intItemID.ToString());
                         messageID = "";
                     }
 
-                    Store_Email_Details(intItemID, strEmail_From, strEmail_To, strEmail_CC, strSubject, intEmail_Date, intSize, intAttached, intImportance, messageID);
+                    Store_Email_Details(intItemID, strEmail_From, strEmail_To, strEmail_CC, strSubject, dtEmail_Date, intSize, intAttached, intImportance, messageID);
 
                     if (mailBulkEmails[i].UserProperties.Find("DradeVoSaved", Missing.Value) == null)
                     {
@@ -1197,8 +1195,8 @@ SET DATEFORMAT mdy";
                 {
                     try
                     {
-                        dynamic temp = item.PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x37140003");
-                        if (temp == 0)
+                        dynamic attachFlags = item.PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x37140003");
+                        if (attachFlags == 0)
                         {
                             intCount += 1;
                         }
