@@ -96,7 +96,7 @@ namespace VellaVan
             this.lblMatterText = new System.Windows.Forms.Label();
             this.lblSaveName = new System.Windows.Forms.Label();
             this.edtSaveName = new System.Windows.Forms.TextBox();
-            this.label16 = new System.Windows.Forms.Label();
+            this.lblKeywords = new System.Windows.Forms.Label();
             this.edtKeywords = new System.Windows.Forms.TextBox();
             this.lblSaveDocumentType = new System.Windows.Forms.Label();
             this.cboSaveDocumentType = new System.Windows.Forms.ComboBox();
@@ -216,7 +216,7 @@ namespace VellaVan
             this.pnlSaveEmail.Controls.Add(this.cboSaveDocumentType);
             this.pnlSaveEmail.Controls.Add(this.lblSaveDocumentType);
             this.pnlSaveEmail.Controls.Add(this.edtKeywords);
-            this.pnlSaveEmail.Controls.Add(this.label16);
+            this.pnlSaveEmail.Controls.Add(this.lblKeywords);
             this.pnlSaveEmail.Controls.Add(this.edtSaveName);
             this.pnlSaveEmail.Controls.Add(this.lblSaveName);
             this.pnlSaveEmail.Controls.Add(this.lblMatterText);
@@ -807,13 +807,13 @@ namespace VellaVan
             this.edtSaveName.Size = new System.Drawing.Size(630, 20);
             this.edtSaveName.TabIndex = 22;
             // 
-            // label16
+            // lblKeywords
             // 
-            this.label16.Location = new System.Drawing.Point(10, 219);
-            this.label16.Name = "label16";
-            this.label16.AutoSize = true;
-            this.label16.TabIndex = 23;
-            this.label16.Text = "Keywords";
+            this.lblKeywords.Location = new System.Drawing.Point(10, 219);
+            this.lblKeywords.Name = "lblKeywords";
+            this.lblKeywords.AutoSize = true;
+            this.lblKeywords.TabIndex = 23;
+            this.lblKeywords.Text = "Keywords";
             // 
             // edtKeywords
             // 
@@ -1216,7 +1216,7 @@ namespace VellaVan
         private System.Windows.Forms.Label lblMatterText;
         private System.Windows.Forms.Label lblSaveName;
         private System.Windows.Forms.TextBox edtSaveName;
-        private System.Windows.Forms.Label label16;
+        private System.Windows.Forms.Label lblKeywords;
         private System.Windows.Forms.TextBox edtKeywords;
         private System.Windows.Forms.Label lblSaveDocumentType;
         private System.Windows.Forms.ComboBox cboSaveDocumentType;

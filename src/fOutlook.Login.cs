@@ -121,7 +121,7 @@ namespace VellaVan
             if (bSaveEmailEnabled)
             {
                 Settings_Hide();
-                SetActiveTab(2, false, "");
+                SetActiveTab(TAB_NAMES.SAVE_TAB, false, "");
             }
         }
         private void btnAboutTab_Click(object sender, EventArgs e)
@@ -143,7 +143,7 @@ namespace VellaVan
                     if (this.bWantToSaveEmail == true)
                     {
                         this.bWantToSaveEmail = false;
-                        SetActiveTab(2, true, "");
+                        SetActiveTab(TAB_NAMES.SAVE_TAB, true, "");
                     }
                 }
             }
@@ -287,12 +287,12 @@ namespace VellaVan
                         }
 
                         // Get document types
-                        DataTable tblYears = TypeLibrary.SQLSelect(this.strConnectionString, strQuerydcTypes, "", null);
+                        DataTable tblDocumentTypes = TypeLibrary.SQLSelect(this.strConnectionString, strQuerydcTypes, "", null);
 
                         cboSettingsDocumentType.Items.Clear();
-                        for (int i = 0; i < tblYears.Rows.Count; i++)
-                            cboSettingsDocumentType.Items.Add(tblYears.Rows[i].Field<string>("TYPE"));
-                        tblYears.Dispose();
+                        for (int i = 0; i < tblDocumentTypes.Rows.Count; i++)
+                            cboSettingsDocumentType.Items.Add(tblDocumentTypes.Rows[i].Field<string>("TYPE"));
+                        tblDocumentTypes.Dispose();
 
                         // Get dcFolders
                         DataTable tblFolders = TypeLibrary.SQLSelect(this.strConnectionString, strQuerydcFolders, "", null);

@@ -19,14 +19,14 @@ namespace VellaVan
         public void SetActiveTab(int intTab, bool bLoading = true, string strFileCode = "")
         {
             //intTab = Tab Number, bLoading = To Call / Load Data, strFileCode = Default File Code
-            if (intTab == 1) //Settings
+            if (intTab == TAB_NAMES.SETTINGS_TAB)
             {
                 Settings_Show();
                 SaveEmail_Hide();
                 About_Hide();
                 GetStoredUserLogin();
             }
-            else if (intTab == 3) //About
+            else if (intTab == TAB_NAMES.ABOUT_TAB)
             {
                 About_Show();
                 SaveEmail_Hide();
@@ -76,8 +76,7 @@ namespace VellaVan
                             catch                            {
                                 lblSender.Text = "";
                             }
-                            int intEmailAttachmentCount = 0;
-                            intEmailAttachmentCount = Email.Get_Email_Attachment_Count(mailSelectedEmails[intSelectedEmail]);
+                            int intEmailAttachmentCount = Email.Get_Email_Attachment_Count(mailSelectedEmails[intSelectedEmail]);
                             lblAttachments.Text = $"{intEmailAttachmentCount} Attachments";
                             lblSelectBulkAttachment.Text = $"{intEmailAttachmentCount} Attachment(s) selected";
                             cboSaveEmailChoice.Items.Clear();
@@ -94,8 +93,8 @@ namespace VellaVan
                                 bool bShowAttachment = true;
                                 try
                                 {
-                                    dynamic at = mailSelectedEmails[intSelectedEmail].Attachments[i].PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x37140003");
-                                    if (at != 0)
+                                    dynamic attachFlags = mailSelectedEmails[intSelectedEmail].Attachments[i].PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x37140003");
+                                    if (attachFlags != 0)
                                     {
                                         bShowAttachment = false;
                                     }
@@ -140,8 +139,7 @@ namespace VellaVan
 
                             PositionSaveFolder(strUserPrefNode_ID);
 
-                            DataTable dtTypes = new DataTable();
-                            dtTypes = TypeLibrary.SQLSelect(strConnectionString, strQuerydcTypes);
+                            DataTable dtTypes = TypeLibrary.SQLSelect(strConnectionString, strQuerydcTypes);
                             cboSaveDocumentType.Items.Clear();
                             for (int i = 0; i < dtTypes.Rows.Count; i++)
                             {
@@ -362,8 +360,8 @@ namespace VellaVan
                 {
                     strExtension = strExtension.Substring(1, strExtension.Length - 1);
                 }
-                lblOverwriteDocument.ForeColor = label16.ForeColor;
-                lblOverwriteDocument2.ForeColor = label16.ForeColor;
+                lblOverwriteDocument.ForeColor = lblKeywords.ForeColor;
+                lblOverwriteDocument2.ForeColor = lblKeywords.ForeColor;
                 edtOverwriteDocument.Enabled = true;
             }
             chkOverwriteAsNewVersion.Enabled = edtOverwriteDocument.Enabled;
@@ -482,10 +480,10 @@ namespace VellaVan
                         string strValidationOverwrite = email.ValidateOverwrite();
                         if (strValidationOverwrite == "") //Valid Overwrite Document ID
                         {
-                            string strDocID = email.Overwrite();
-                            if (strDocID != "")
+                            string strResult = email.Overwrite();
+                            if (strResult != "")
                             {
-                                lblSaveComplete.Text = strDocID;
+                                lblSaveComplete.Text = strResult;
                                 lblSaveComplete.Visible = true;
                                 btnSaveEmail.Enabled = false;
                             }
@@ -497,10 +495,10 @@ namespace VellaVan
                     }
                     else
                     {
-                        string strDocID = email.Save();
-                        if (strDocID != "")
+                        string strResult = email.Save();
+                        if (strResult != "")
                         {
-                            lblSaveComplete.Text = strDocID;
+                            lblSaveComplete.Text = strResult;
                             lblSaveComplete.Visible = true;
                             btnSaveEmail.Enabled = false;
                             DuplicateEmails.Add(mailSelectedEmails[intSelectedEmail]);
@@ -566,11 +564,10 @@ namespace VellaVan
                             strName = Path.GetFileNameWithoutExtension(mailSelectedEmails[intSelectedEmail].Attachments[listBulkAttachments[i].AttachmentIndex].FileName.ToString());
                         }
 
-                        string strExtension2 = "";
-                        strExtension2 = Path.GetExtension(mailSelectedEmails[intSelectedEmail].Attachments[listBulkAttachments[i].AttachmentIndex].FileName.ToString());
-                        if (strExtension2.Length > 0)
+                        string strAttachmentExtension = Path.GetExtension(mailSelectedEmails[intSelectedEmail].Attachments[listBulkAttachments[i].AttachmentIndex].FileName.ToString());
+                        if (strAttachmentExtension.Length > 0)
                         {
-                            strExtension2 = strExtension2.Substring(1, strExtension2.Length - 1);
+                            strAttachmentExtension = strAttachmentExtension.Substring(1, strAttachmentExtension.Length - 1);
                         }
 
                         Email email = new Email()
@@ -593,7 +590,7 @@ namespace VellaVan
                             strUserCode = strUserCode,
                             strDatabase = cboDatabases.SelectedValue.ToString(),
                             strDocumentPath = strDocumentPath,
-                            strExtension = strExtension2,
+                            strExtension = strAttachmentExtension,
                             strOpenItem = openItem,
                             DradeVoCategory = chkDradeVoCategory.Checked,
                             HideUserProperties = chkHideProperties.Checked,
@@ -644,13 +641,13 @@ namespace VellaVan
         private void btnPreviousEmail_Click(object sender, EventArgs e)
         {
             intSelectedEmail--;
-            SetActiveTab(2, true, "");
+            SetActiveTab(TAB_NAMES.SAVE_TAB, true, "");
         }
 
         private void btnNextEmail_Click(object sender, EventArgs e)
         {
             intSelectedEmail++;
-            SetActiveTab(2, true, "");
+            SetActiveTab(TAB_NAMES.SAVE_TAB, true, "");
         }
 
         private void btnBulkSave_Click(object sender, EventArgs e)
@@ -766,37 +763,37 @@ namespace VellaVan
         private void PositionSaveFolder(string strCurrentSelectionID)
         {
             bool bFoundCurrentSelection = false;
-            DataTable myTable2 = TypeLibrary.SQLSelect(strConnectionString, strQuerydcFolders);
+            DataTable tblFolders = TypeLibrary.SQLSelect(strConnectionString, strQuerydcFolders);
             treeSaveFolders.Nodes.Clear();
-            TreeNode tempsavenode = null;
-            TreeNode newnode;
-            for (int j = 0; j < myTable2.Rows.Count; j++)
+            TreeNode nodeData = null;
+            TreeNode node;
+            for (int j = 0; j < tblFolders.Rows.Count; j++)
             {
-                newnode = treeSaveFolders.Nodes.Add(myTable2.Rows[j].Field<int>("NODE_ID").ToString(), myTable2.Rows[j].Field<string>("FOLDER_NAME"));
+                node = treeSaveFolders.Nodes.Add(tblFolders.Rows[j].Field<int>("NODE_ID").ToString(), tblFolders.Rows[j].Field<string>("FOLDER_NAME"));
 
-                tempsavenode = newnode;
+                nodeData = node;
                 if (j == 0 || (nodeSaveFolder.Parent == null && !bFoundCurrentSelection))
                 {
-                    nodeSaveFolder = newnode;
+                    nodeSaveFolder = node;
                 }
-                if (strCurrentSelectionID == myTable2.Rows[j].Field<int>("NODE_ID").ToString())
+                if (strCurrentSelectionID == tblFolders.Rows[j].Field<int>("NODE_ID").ToString())
                 {
-                    nodeSaveFolder = newnode;
+                    nodeSaveFolder = node;
                     bFoundCurrentSelection = true;
                 }
-                DataTable subTable2 = TypeLibrary.SQLSelect(strConnectionString, "SELECT NODE_ID, FOLDER_NAME FROM dcFolders WHERE (ISNULL(FILE_CODE,'') = '' OR FILE_CODE = '" + TypeLibrary.ProcessString(cboFileCode.Text) + "') AND PARENT_ID = " + myTable2.Rows[j].Field<int>("NODE_ID") + "ORDER BY FOLDER_NAME");
+                DataTable tblSubFolders = TypeLibrary.SQLSelect(strConnectionString, "SELECT NODE_ID, FOLDER_NAME FROM dcFolders WHERE (ISNULL(FILE_CODE,'') = '' OR FILE_CODE = '" + TypeLibrary.ProcessString(cboFileCode.Text) + "') AND PARENT_ID = " + tblFolders.Rows[j].Field<int>("NODE_ID") + "ORDER BY FOLDER_NAME");
 
-                for (int i = 0; i < subTable2.Rows.Count; i++)
+                for (int i = 0; i < tblSubFolders.Rows.Count; i++)
                 {
-                    bFoundCurrentSelection = AddSubFolderSave(newnode, subTable2.Rows[i].Field<int>("NODE_ID").ToString(), subTable2.Rows[i].Field<string>("FOLDER_NAME"), bFoundCurrentSelection, strCurrentSelectionID);
+                    bFoundCurrentSelection = AddSubFolderSave(node, tblSubFolders.Rows[i].Field<int>("NODE_ID").ToString(), tblSubFolders.Rows[i].Field<string>("FOLDER_NAME"), bFoundCurrentSelection, strCurrentSelectionID);
 
                 }
-                subTable2.Dispose();
+                tblSubFolders.Dispose();
             }
-            myTable2.Dispose();
-            if (tempsavenode != null)
+            tblFolders.Dispose();
+            if (nodeData != null)
             {
-                tempsavenode.Expand();
+                nodeData.Expand();
             }
             treeSaveFolders.SelectedNode = nodeSaveFolder;
 
@@ -804,30 +801,29 @@ namespace VellaVan
 
         private bool AddSubFolderSave(TreeNode nodeParent, string strNode_ID, string strFolder_Name, bool bFoundCurrentSelection, string strCurrentSelectionID)
         {
-            TreeNode newnode;
-            newnode = nodeParent.Nodes.Add(strNode_ID, strFolder_Name);
+            TreeNode nodeData = nodeParent.Nodes.Add(strNode_ID, strFolder_Name);
 
             if (strNode_ID == strCurrentSelectionID)
             {
-                nodeSaveFolder = newnode;
+                nodeSaveFolder = nodeData;
                 bFoundCurrentSelection = true;
             }
             if (strNode_ID == strUserPrefNode_ID && bFoundCurrentSelection == false)
             {
-                nodeSaveFolder = newnode;
+                nodeSaveFolder = nodeData;
             }
             //Instantiate child nodes
-            DataTable myTable3 = TypeLibrary.SQLSelect(strConnectionString, "SELECT NODE_ID, FOLDER_NAME FROM dcFolders WHERE (ISNULL(FILE_CODE,'') = '' OR FILE_CODE = '" + TypeLibrary.ProcessString(cboFileCode.Text) + "') AND PARENT_ID = " + strNode_ID + "ORDER BY FOLDER_NAME");
-            for (int i = 0; i < myTable3.Rows.Count; i++)
+            DataTable tblFolders = TypeLibrary.SQLSelect(strConnectionString, "SELECT NODE_ID, FOLDER_NAME FROM dcFolders WHERE (ISNULL(FILE_CODE,'') = '' OR FILE_CODE = '" + TypeLibrary.ProcessString(cboFileCode.Text) + "') AND PARENT_ID = " + strNode_ID + "ORDER BY FOLDER_NAME");
+            for (int i = 0; i < tblFolders.Rows.Count; i++)
             {
-                bFoundCurrentSelection = AddSubFolderSave(newnode, 
-                    myTable3.Rows[i].Field<int>("NODE_ID").ToString(), 
-                    myTable3.Rows[i].Field<string>("FOLDER_NAME"), 
+                bFoundCurrentSelection = AddSubFolderSave(nodeData, 
+                    tblFolders.Rows[i].Field<int>("NODE_ID").ToString(), 
+                    tblFolders.Rows[i].Field<string>("FOLDER_NAME"), 
                     bFoundCurrentSelection,
                     strCurrentSelectionID);
                 
             }
-            myTable3.Dispose();
+            tblFolders.Dispose();
             return bFoundCurrentSelection;
         }
 

@@ -191,7 +191,7 @@ namespace VellaVan
             bool bManifestFailed = false;
 
             string strBackup;
-            string strNewDLL = "";
+            string strNewFile = "";
             int i = 1;
             if (strDradevoWSControlPath != null)
             {
@@ -200,8 +200,7 @@ namespace VellaVan
                 {
                     Cursor.Current = Cursors.WaitCursor;
                     System.Version DradevoVersion = new System.Version(strServerVersion);
-                    System.Reflection.Assembly a = System.Reflection.Assembly.LoadFrom(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
-                    System.Version VersionFromAssembly = a.GetName().Version;
+                    System.Version VersionFromAssembly = System.Reflection.Assembly.LoadFrom(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).GetName().Version;
                     string strURL = "https://updates.example/Addins/Outlook.xml";
                     XmlDocument doc = new XmlDocument();
                     try
@@ -252,33 +251,33 @@ namespace VellaVan
                             Cursor.Current = Cursors.WaitCursor;
                             if (bLocal == true)
                             {
-                                strNewDLL = strLibraryPath + "\\Office DLLs\\" + "VellaVan" + VersionNew.Major.ToString() + VersionNew.Minor.ToString() + VersionNew.Build.ToString() + VersionNew.Revision.ToString() + ".dll";
+                                strNewFile = strLibraryPath + "\\Office DLLs\\" + "VellaVan" + VersionNew.Major.ToString() + VersionNew.Minor.ToString() + VersionNew.Build.ToString() + VersionNew.Revision.ToString() + ".dll";
                             }
                             else
                             {
                                 try
                                 {
-                                    strNewDLL = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin";
-                                    if (Directory.Exists(strNewDLL) == false)
+                                    strNewFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin";
+                                    if (Directory.Exists(strNewFile) == false)
                                     {
-                                        Directory.CreateDirectory(strNewDLL);
+                                        Directory.CreateDirectory(strNewFile);
                                     }
-                                    strNewDLL += "\\VellaVan.dll";
-                                    while (File.Exists(strNewDLL))
+                                    strNewFile += "\\VellaVan.dll";
+                                    while (File.Exists(strNewFile))
                                     {
                                         i++;
-                                        strNewDLL = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\VellaVan (" + i.ToString() + ").dll";
+                                        strNewFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\VellaVan (" + i.ToString() + ").dll";
                                     }
                                     using (WebClient Client = new WebClient())
                                     {
-                                        Client.DownloadFile(strDownloadLocation, strNewDLL);
+                                        Client.DownloadFile(strDownloadLocation, strNewFile);
                                     }
                                 }
                                 catch
                                 {
                                 }
                             }
-                            if (File.Exists(strNewDLL))
+                            if (File.Exists(strNewFile))
                             {
                                 try
                                 {
@@ -300,11 +299,11 @@ namespace VellaVan
                                         {
                                             if (bLocal == true)
                                             {
-                                                File.Copy(strNewDLL, strOld);
+                                                File.Copy(strNewFile, strOld);
                                             }
                                             else
                                             {
-                                                File.Move(strNewDLL, strOld);
+                                                File.Move(strNewFile, strOld);
                                             }
                                         }
                                         catch
@@ -320,26 +319,26 @@ namespace VellaVan
                                         {
                                             if (bLocal == true)
                                             {
-                                                strNewDLL = strLibraryPath + "\\Office DLLs\\" + "VellaVan" + VersionNew.Major.ToString() + VersionNew.Minor.ToString() + VersionNew.Build.ToString() + VersionNew.Revision.ToString() + ".vsto";
+                                                strNewFile = strLibraryPath + "\\Office DLLs\\" + "VellaVan" + VersionNew.Major.ToString() + VersionNew.Minor.ToString() + VersionNew.Build.ToString() + VersionNew.Revision.ToString() + ".vsto";
                                             }
                                             else
                                             {
                                                 try
                                                 {
-                                                    strNewDLL = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin";
-                                                    if (Directory.Exists(strNewDLL) == false)
+                                                    strNewFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin";
+                                                    if (Directory.Exists(strNewFile) == false)
                                                     {
-                                                        Directory.CreateDirectory(strNewDLL);
+                                                        Directory.CreateDirectory(strNewFile);
                                                     }
-                                                    strNewDLL += "\\VellaVan.vsto";
-                                                    while (File.Exists(strNewDLL))
+                                                    strNewFile += "\\VellaVan.vsto";
+                                                    while (File.Exists(strNewFile))
                                                     {
                                                         i++;
-                                                        strNewDLL = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\VellaVan (" + i.ToString() + ").vsto";
+                                                        strNewFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\VellaVan (" + i.ToString() + ").vsto";
                                                     }
                                                     using (WebClient Client = new WebClient())
                                                     {
-                                                        Client.DownloadFile(strManifestLocation, strNewDLL);
+                                                        Client.DownloadFile(strManifestLocation, strNewFile);
                                                     }
                                                 }
                                                 catch
@@ -347,7 +346,7 @@ namespace VellaVan
                                                     bManifestFailed = true;
                                                 }
                                             }
-                                            if (File.Exists(strNewDLL))
+                                            if (File.Exists(strNewFile))
                                             {
                                                 try
                                                 {
@@ -367,11 +366,11 @@ namespace VellaVan
                                                     {
                                                         if (bLocal == true)
                                                         {
-                                                            File.Copy(strNewDLL, strOld);
+                                                            File.Copy(strNewFile, strOld);
                                                         }
                                                         else
                                                         {
-                                                            File.Move(strNewDLL, strOld);
+                                                            File.Move(strNewFile, strOld);
                                                         }
                                                         fSecurity = File.GetAccessControl(strOld);
                                                         fSecurity.SetAccessRuleProtection(false, false);
@@ -385,26 +384,26 @@ namespace VellaVan
                                             }
                                             if (bLocal == true)
                                             {
-                                                strNewDLL = strLibraryPath + "\\Office DLLs\\" + "VellaVan" + VersionNew.Major.ToString() + VersionNew.Minor.ToString() + VersionNew.Build.ToString() + VersionNew.Revision.ToString() + ".dll.manifest";
+                                                strNewFile = strLibraryPath + "\\Office DLLs\\" + "VellaVan" + VersionNew.Major.ToString() + VersionNew.Minor.ToString() + VersionNew.Build.ToString() + VersionNew.Revision.ToString() + ".dll.manifest";
                                             }
                                             else
                                             {
                                                 try
                                                 {
-                                                    strNewDLL = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin";
-                                                    if (Directory.Exists(strNewDLL) == false)
+                                                    strNewFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin";
+                                                    if (Directory.Exists(strNewFile) == false)
                                                     {
-                                                        Directory.CreateDirectory(strNewDLL);
+                                                        Directory.CreateDirectory(strNewFile);
                                                     }
-                                                    strNewDLL += "\\VellaVan.dll.manifest";
-                                                    while (File.Exists(strNewDLL))
+                                                    strNewFile += "\\VellaVan.dll.manifest";
+                                                    while (File.Exists(strNewFile))
                                                     {
                                                         i++;
-                                                        strNewDLL = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\VellaVan (" + i.ToString() + ").dll.manifest";
+                                                        strNewFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Dradevo\\Outlook Addin\\VellaVan (" + i.ToString() + ").dll.manifest";
                                                     }
                                                     using (WebClient Client = new WebClient())
                                                     {
-                                                        Client.DownloadFile(strManifestURL, strNewDLL);
+                                                        Client.DownloadFile(strManifestURL, strNewFile);
                                                     }
                                                 }
                                                 catch
@@ -412,7 +411,7 @@ namespace VellaVan
                                                     bManifestFailed = true;
                                                 }
                                             }
-                                            if (File.Exists(strNewDLL))
+                                            if (File.Exists(strNewFile))
                                             {
                                                 try
                                                 {
@@ -432,11 +431,11 @@ namespace VellaVan
                                                     {
                                                         if (bLocal == true)
                                                         {
-                                                            File.Copy(strNewDLL, strOld);
+                                                            File.Copy(strNewFile, strOld);
                                                         }
                                                         else
                                                         {
-                                                            File.Move(strNewDLL, strOld);
+                                                            File.Move(strNewFile, strOld);
                                                         }
                                                         fSecurity = File.GetAccessControl(strOld);
                                                         fSecurity.SetAccessRuleProtection(false, false);

@@ -100,7 +100,7 @@ namespace VellaVan
                 return;
             }
 
-            // copy to local emp
+            // copy to local temp
             string strTempPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Dradevo\Outlook Addin\Temp\";
             string strFileName = TypeLibrary.RemoveIllegalChar(grdDocLookup.SelectedRows[0].Cells["NAME"].Value.ToString());
             string strFileExt = TypeLibrary.RemoveIllegalChar(grdDocLookup.SelectedRows[0].Cells["DOC_EXTENSION"].Value.ToString());
@@ -192,19 +192,19 @@ namespace VellaVan
         }
         private void cboFileCode_DropDown(object sender, EventArgs e)
         {
-            fLookup strSearchWindow = new fLookup();
+            fLookup frmSearchWindow = new fLookup();
 
-            strSearchWindow.strConnectionString = _strConnectionString;
-            strSearchWindow.strFileStatus = "1";
+            frmSearchWindow.strConnectionString = _strConnectionString;
+            frmSearchWindow.strFileStatus = "1";
 
-            strSearchWindow.arrLookupOrder = TypeLibrary.SetLookupOrder("File_Code", strINIPath, strDatabase);
-            strSearchWindow.LookupType("File_Code");
-            strSearchWindow.ShowDialog();
-            if (strSearchWindow.strResult != "" && strSearchWindow.strResult != null)
+            frmSearchWindow.arrLookupOrder = TypeLibrary.SetLookupOrder("File_Code", strINIPath, strDatabase);
+            frmSearchWindow.LookupType("File_Code");
+            frmSearchWindow.ShowDialog();
+            if (frmSearchWindow.strResult != "" && frmSearchWindow.strResult != null)
             {
-                cboFileCode.Text = strSearchWindow.strResult;
+                cboFileCode.Text = frmSearchWindow.strResult;
             }
-            strSearchWindow.Dispose();
+            frmSearchWindow.Dispose();
             cboFileCode.Enabled = false;
             timerCloseCombo.Enabled = true;
         }
@@ -270,18 +270,18 @@ namespace VellaVan
 
         private void cboUserCode_DropDown(object sender, EventArgs e)
         {
-            fLookup strSearchWindow = new fLookup();
+            fLookup frmSearchWindow = new fLookup();
 
-            strSearchWindow.strConnectionString = _strConnectionString;
+            frmSearchWindow.strConnectionString = _strConnectionString;
 
-            strSearchWindow.arrLookupOrder = TypeLibrary.SetLookupOrder("User_Code", strINIPath, strDatabase);
-            strSearchWindow.LookupType("User_Code");
-            strSearchWindow.ShowDialog();
-            if (strSearchWindow.strResult != "" && strSearchWindow.strResult != null)
+            frmSearchWindow.arrLookupOrder = TypeLibrary.SetLookupOrder("User_Code", strINIPath, strDatabase);
+            frmSearchWindow.LookupType("User_Code");
+            frmSearchWindow.ShowDialog();
+            if (frmSearchWindow.strResult != "" && frmSearchWindow.strResult != null)
             {
-                cboUserCode.Text = strSearchWindow.strResult;
+                cboUserCode.Text = frmSearchWindow.strResult;
             }
-            strSearchWindow.Dispose();
+            frmSearchWindow.Dispose();
             cboUserCode.Enabled = false;
             timerCloseCombo.Enabled = true;
         }
