@@ -245,46 +245,46 @@ namespace VellaVan
         // Set the lookup order from INI file
         public static List<string> SetLookupOrder(string strLookupType, string strINIPath, string strDatabase)
         {
-            List<string> lngLookupOrder = new List<string>();
+            List<string> lstLookupOrder = new List<string>();
             //Read the INI file to initialize the lookup order based on the settings in there
             if (strLookupType == "File_Code")
             {
                 for (int b = 0; b < 4; b++)
                 {
-                    lngLookupOrder.Add(ReadINIFile(strINIPath, strDatabase + " LG_FILE", b.ToString() + "_Line"));
+                    lstLookupOrder.Add(ReadINIFile(strINIPath, strDatabase + " LG_FILE", b.ToString() + "_Line"));
                 }
-                lngLookupOrder.RemoveAll(string.IsNullOrEmpty);
+                lstLookupOrder.RemoveAll(string.IsNullOrEmpty);
                 //If there is nothing being read from the INI then use below as default value
-                if (lngLookupOrder.Count == 0)
+                if (lstLookupOrder.Count == 0)
                 {
-                    lngLookupOrder.Add("Code");
-                    lngLookupOrder.Add("Search Value");
-                    lngLookupOrder.Add("Matter");
-                    lngLookupOrder.Add("Third Party");
+                    lstLookupOrder.Add("Code");
+                    lstLookupOrder.Add("Search Value");
+                    lstLookupOrder.Add("Matter");
+                    lstLookupOrder.Add("Third Party");
                 }
                 //Always include Code in the lookup order
-                if (!lngLookupOrder.Contains("Code"))
+                if (!lstLookupOrder.Contains("Code"))
                 {
-                    lngLookupOrder.Add("Code");
+                    lstLookupOrder.Add("Code");
                 }
             }
             else if (strLookupType == "User_Code")
             {
-                lngLookupOrder = new List<string>();
+                lstLookupOrder = new List<string>();
                 for (int d = 0; d < 4; d++)
                 {
-                    lngLookupOrder.Add(ReadINIFile(strINIPath, strDatabase + " LG_CONTACT", d.ToString() + "_Line"));
+                    lstLookupOrder.Add(ReadINIFile(strINIPath, strDatabase + " LG_CONTACT", d.ToString() + "_Line"));
                 }
-                lngLookupOrder.RemoveAll(string.IsNullOrEmpty);
-                if (lngLookupOrder.Count == 0)
+                lstLookupOrder.RemoveAll(string.IsNullOrEmpty);
+                if (lstLookupOrder.Count == 0)
                 {
-                    lngLookupOrder.Add("Code");
-                    lngLookupOrder.Add("Search Value");
-                    lngLookupOrder.Add("Matter");
-                    lngLookupOrder.Add("Third Party");
+                    lstLookupOrder.Add("Code");
+                    lstLookupOrder.Add("Search Value");
+                    lstLookupOrder.Add("Matter");
+                    lstLookupOrder.Add("Third Party");
                 }
             }
-            return lngLookupOrder;
+            return lstLookupOrder;
         }
 
 
